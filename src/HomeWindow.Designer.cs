@@ -453,6 +453,7 @@ namespace eFlowExample
             this.MinimumSize = new System.Drawing.Size(820, 600);
             this.Name = "HomeWindow";
             this.Text = "eFlowTester";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HomeWindow_Closing);
             ((System.ComponentModel.ISupportInitialize)(this.topicslist)).EndInit();
             this.instanceGroupBox.ResumeLayout(false);
             this.panel1.ResumeLayout(false);

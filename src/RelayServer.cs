@@ -27,6 +27,7 @@ namespace eFlowExample
         private Label label4;
         private TextBox response;
         private Label label5;
+        private Button button2;
 
         public RelayServer(eFlowAddress address)
         {
@@ -108,6 +109,7 @@ namespace eFlowExample
             label4 = new Label();
             response = new TextBox();
             label5 = new Label();
+            button2 = new Button();
             SuspendLayout();
             // 
             // button1
@@ -204,11 +206,22 @@ namespace eFlowExample
             label5.TabIndex = 11;
             label5.Text = "Return Payload";
             // 
+            // button2
+            // 
+            button2.Location = new Point(223, 96);
+            button2.Name = "button2";
+            button2.Size = new Size(75, 23);
+            button2.TabIndex = 12;
+            button2.Text = "Clear";
+            button2.UseVisualStyleBackColor = true;
+            button2.Click += button2_Click;
+            // 
             // RelayServer
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(667, 398);
+            Controls.Add(button2);
             Controls.Add(label5);
             Controls.Add(response);
             Controls.Add(label4);
