@@ -72,7 +72,7 @@ namespace eFlowExample.Tests
             while (!condition())
             {
                 if (DateTime.UtcNow > deadline)
-                    throw new TimeoutException("Waited in vain for " + what);
+                    throw new TimeoutException($"Waited in vain for {what}; open: {string.Join(", ", Application.OpenForms.Cast<Form>().Select(x => x.Name))}");
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
@@ -187,8 +187,10 @@ namespace eFlowExample.Tests
             process.OutputDataReceived += (s, e) => { lock (lines) if (e.Data != null) lines.Add(e.Data); };
             process.BeginOutputReadLine();
             var deadline = DateTime.UtcNow.AddSeconds(20);
-            while (!Printed("eFlow instance") && DateTime.UtcNow < deadline)
+            while (!Printed("eFlow instance") && !process.HasExited && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
+            if (!Printed("eFlow instance"))
+                throw new InvalidOperationException($"The stand-in did not start on port {Port}");
         }
 
         public int Port { get; }
