@@ -29,6 +29,7 @@ namespace eFlowExample.Tests
             Type(relay, "authkey", key);
             Type(relay, "response", "pong");
             Click(relay, "button1");
+            WaitUntil(() => standIn.Printed("service \"echo\""), "the service's registration");
             new SyncClient(window, address).Show();
             var client = Opened<SyncClient>().Single();
             Type(client, "servicename", "echo");
