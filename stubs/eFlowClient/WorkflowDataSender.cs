@@ -44,7 +44,7 @@ namespace com.efi.eflow.netclient.api
                             perf.ElapsedMilliseconds = (long)(DateTime.UtcNow - perf.created).TotalMilliseconds;
                         try
                         {
-                            if (!eFlowConnector.Post(item.Key, new { Key = eFlowConnector.getAuthKey(), Info = item.Value }))
+                            if (eFlowConnector.Post(item.Key, new { Key = eFlowConnector.getAuthKey(), Info = item.Value }) == null)
                                 return;
                         }
                         catch (eFlowException)

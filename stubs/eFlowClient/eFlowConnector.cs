@@ -188,10 +188,7 @@ namespace com.efi.eflow.netclient.api
         {
             try
             {
-                var connected = getEflowAddr();
-                if (connected == null)
-                    throw new eFlowException("eFlowConnector is not connected");
-                return Http.Post(connected.HttpUrl, path, body);
+                return Post(path, body) ?? throw new eFlowException("eFlowConnector is not connected");
             }
             catch (eFlowException ex)
             {
@@ -200,15 +197,12 @@ namespace com.efi.eflow.netclient.api
         }
 
         /// <summary>
-        /// Posts to the connected instance; false when there is none.
+        /// Posts to the connected instance and returns its answer; null when there is none.
         /// </summary>
-        internal static bool Post(string path, object body)
+        internal static Dictionary<string, object> Post(string path, object body)
         {
             var connected = getEflowAddr();
-            if (connected == null)
-                return false;
-            Http.Post(connected.HttpUrl, path, body);
-            return true;
+            return connected == null ? null : Http.Post(connected.HttpUrl, path, body);
         }
     }
 }

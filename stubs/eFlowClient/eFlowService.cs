@@ -43,13 +43,9 @@ namespace com.efi.eflow.netclient.api
                     Http.Post(address.HttpUrl, "services/reply", new { Key = authKey, Name = name, RequestId = id, Payload = reply });
                 }
             }
-            catch (eFlowException ex)
-            {
-                provider.onError(ex);
-            }
             catch (Exception ex)
             {
-                provider.onError(new eFlowException(ex.Message));
+                provider.onError(ex as eFlowException ?? new eFlowException(ex.Message));
             }
             provider.onClose();
         }
