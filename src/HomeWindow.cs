@@ -99,7 +99,7 @@ namespace eFlowExample
         }
 
         /// <summary>
-        /// If discovery throws, the list is left disabled and its old items stay. Clear runs only
+        /// If discovery throws, the list is enabled again and its old items stay. Clear runs only
         /// after a successful DiscovereFlow, so a failure does not wipe rows found earlier.
         /// </summary>
         private void refreshAddressList()
@@ -116,6 +116,7 @@ namespace eFlowExample
             }
             catch (Exception)
             {
+                eflowlist.Enabled = true;
                 Utils.ErrorMessage(SharedText.FailedWhilstTryingToDiscoverEFlowInstances, "Error");
             }
         }

@@ -38,6 +38,7 @@ namespace eFlowExample.Tests
 
             Click(window, "eFlowConnectorConnectButton");
             WaitUntil(() => button.Text == "connected", "connected again");
+            WaitUntil(() => standIn.Printed("country code", 2), "the connector's tests again");
             window.Close();
             Assert.Equal("disconnected", eFlowConnector.getConnectionState());
             Assert.DoesNotContain(Boxes, x => x.Contains("Data operation(s) failed"));

@@ -195,10 +195,10 @@ namespace eFlowExample.Tests
 
         public int Port { get; }
 
-        public bool Printed(string text)
+        public bool Printed(string text, int times = 1)
         {
             lock (lines)
-                return lines.Any(x => x.Contains(text));
+                return lines.Count(x => x.Contains(text)) >= times;
         }
 
         public void Dispose()
