@@ -30,9 +30,7 @@ namespace eFlowServer
         private readonly Dictionary<string, Subscriber> subscribers = new Dictionary<string, Subscriber>();
         private readonly Dictionary<string, Service> services = new Dictionary<string, Service>();
         private readonly Dictionary<string, Request> requests = new Dictionary<string, Request>();
-        private readonly List<string> notifications = new List<string>();
         private readonly Dictionary<string, object> rows = new Dictionary<string, object>();
-        private readonly List<string> received = new List<string>();
 
         public Instance(string name, string url)
         {
@@ -138,9 +136,8 @@ namespace eFlowServer
                     case "services/call": return Call(Need(body, "Service"), (string)body["Payload"], ref line);
                     case "notify":
                         var notification = $"{Need(body, "Subject")}: {Need(body, "Message")}";
-                        notifications.Add(notification);
                         line += "notification " + notification;
-                        return new { Count = notifications.Count };
+                        return new { };
                     case "properties/set":
                         foreach (Dictionary<string, object> prop in (ArrayList)body["Properties"])
                             caller.Properties[Need(prop, "datakey")] = prop;
@@ -171,7 +168,6 @@ namespace eFlowServer
                     case "usage":
                     case "perf":
                         var info = json.Serialize(body["Info"]);
-                        received.Add(path + " " + info);
                         line += $"{path} info {info}";
                         return new { };
                 }
