@@ -288,7 +288,7 @@ namespace eFlowExample
                         new List<Subscription>() { new Subscription("eflowexample.Testing.ProcessTest.1") }
                     );
                 // Request server send some testing info of our own.
-                com.efi.eflow.netclient.api.WorkflowDataSender.SendInstallInfo(new com.efi.eflow.netclient.data.InstallationInfo()
+                WorkflowDataSender.SendInstallInfo(new InstallationInfo()
                 {
                     Version = "1.0"
                 }
